@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JalneNia.CommonClasses;
 using JalneNia.DatabaseProvider;
-using JalneNia.SoapAPI.LanneRia.API;
 
 namespace JalneNia.SoapAPI.LanneRia.Database
 {
@@ -409,6 +408,11 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
             // The full list is returned with no IsActive filter, unlike most other lists.
             return retVal;
+        }
+
+        private List<CreditCardType> GetCreditCardType()
+        {
+            return _CreditCardType;
         }
 
         #endregion CreditCardType

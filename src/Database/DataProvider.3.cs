@@ -8,14 +8,12 @@ using System.Resources;
 using SLib.Logger;
 using SLib.Security;
 using SLib.TDData.Core;
-using SLib.TDData.MSSQL;
-using SLib.TDSettings;
 using JalneNia.CommonClasses;
 using JalneNia.CommonClasses.Proxy;
+using MappingType = JalneNia.CommonClasses.MappingType;
 using JalneNia.DatabaseProvider;
 using JalneNia.SoapAPI.LanneRia.Database.Model;
 using JalneNia.SoapAPI.LanneRia.Tools;
-using SLib.Global;
 
 
 namespace JalneNia.SoapAPI.LanneRia.Database

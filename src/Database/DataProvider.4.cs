@@ -301,6 +301,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
               bookingModel.LevyAmount = new Decimal?(quote.Levy);
               bookingModel.PriceComputed = new Decimal?(quote.PriceCost);
               bookingModel.AirportPickupFee = new Decimal?(airportFee);
+              bookingModel.Tolls = tolls;
               // The sum is nullable: if any part is null, the whole result is null.
               bookingModel.QuoteToClient = bookingModel.PriceComputed + bookingModel.Tolls + bookingModel.ParkingFee +
                                            bookingModel.LevyAmount + bookingModel.AirportPickupFee;

@@ -4,14 +4,12 @@ using System.Data;
 using System.Linq;
 using SLib.Logger;
 using SLib.TDData.Core;
-using SLib.TDSettings;
 using JalneNia.CommonClasses;
 using JalneNia.CommonClasses.Proxy;
 using JalneNia.DatabaseProvider;
 using JalneNia.SoapAPI.LanneRia.Database.Model;
 using JalneNia.SoapAPI.LanneRia.GroundRez;
 using JalneNia.SoapAPI.LanneRia.Tools;
-using SLib.TDData.MSSQL;
 namespace JalneNia.SoapAPI.LanneRia.Database
 {
 	public partial class DataProvider : IDisposable

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SLib.Logger;
 using SLib.TDData.Core;
-using SLib.TDData.MSSQL;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,20 +16,12 @@ using JalneNia.WinForms.Common.CardPaymentViaSecurePay;
 using System.Threading;
 using JalneNia.SoapAPI.LanneRia.GroundRez;
 using JalneNia.SoapAPI.LanneRia.Tools;
-using SLib.TDSettings.Client.CommonClasses;
-using SLib.TDData.Flex;
 using System.Data;
-using SLib.TDData.Flex.CommonClasses;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json.Serialization;
 using System.Dynamic;
-using static SLib.TDData.Flex.DataBinderService;
 using System.Data.SqlTypes;
-using SLib.Global.Standard;
-using SLib.VersionControl.Logger;
-using JalneNia.CommonClasses.Proxy.v2010;
-using SLib.Global.Standard.Util;
-using SLib.NET;
+using JalneNia.CommonClasses.Proxy;
 using JalneNia.SoapAPI.LanneRia.Database.Model;
 
 namespace JalneNia.SoapAPI.LanneRia.Database
@@ -301,7 +292,6 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 m_DB.AddParameter(cmd, "P_PAN", DBType.String).Value = creditCardResponse.PAN;
                 m_DB.AddParameter(cmd, "P_TransactionDate", DBType.DateTime).Value = creditCardResponse.TransactionDate;
                 m_DB.AddParameter(cmd, "P_TransactionAmount", DBType.Amount).Value = creditCardResponse.TransactionAmount;
-                m_DB.AddParameter(cmd, "P_BatchId", DBType.Long).Value = creditCardResponse.BatchId;
                 m_DB.AddParameter(cmd, "P_RefCreditCardTransactionObject", DBType.Long).Value = creditCardResponse.RefCreditCardTransactionObject;
                 m_DB.AddParameter(cmd, "P_RefCreditCardTransactionStatus", DBType.Long).Value = creditCardResponse.RefCreditCardTransactionStatus;
                 m_DB.AddParameter(cmd, "P_RefCreditCardTransactionType", DBType.Long).Value = creditCardResponse.RefCreditCardTransactionType;

@@ -10,11 +10,9 @@ using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using SLib.Delegates;
 using SLib.Logger;
 using SLib.Security;
 using SLib.TDData.Core;
-using SLib.TDData.MSSQL;
 using JalneNia.SoapAPI.LanneRia.GroundRez;
 
 namespace JalneNia.SoapAPI.LanneRia.Tools {

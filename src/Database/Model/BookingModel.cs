@@ -33,9 +33,9 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 
 		#region Fields
 
-		private readonly DataProvider _Dp;
+		private readonly DataProvider _Dp = DataProvider.Instance;
 
-		private readonly Settings _Settings;
+		private readonly Settings _Settings = Settings.Instance;
 
 		#endregion
 
@@ -726,6 +726,40 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 				SuburbDescription = suburb?.Description,
 				Suburb = suburb,
 				SuburbRefState = suburb?.RefState,
+			};
+
+			return bookingPoint;
+		}
+
+		private BookingPointModel GetTrainDetails(Address item, BookingPointTypeEnum bookingPointType)
+		{
+			// The station is a facility of the address's suburb, found by the station's name.
+			var suburb = _Dp.GetSuburb(item.PostalCode, item.Town, item.County, ClientCode);
+			var facility = _Dp.GetFacility(suburb?.Id, item.TrainStation);
+
+			if (facility == null)
+			{
+				throw new Exception(string.Format("Invalid train station for {0}: {1} {2}: {3}, {4}",
+					(bookingPointType == BookingPointTypeEnum.DropOff) ? "drop-off" : ((bookingPointType == BookingPointTypeEnum.Pickup) ? "pickup" : "Stop"),
+					item.TrainCarrier ?? "", item.TrainNumber, item.TrainStation ?? "", item.Town));
+			}
+
+			var bookingPoint = new BookingPointModel
+			{
+				RefBookingPointType = (long?)bookingPointType,
+				Description = string.Empty,
+				AddressDescription = string.Empty,
+				AddressLine = string.Format("{0}", item.TrainStation).Trim(),
+				RefFacility = facility.Id,
+				Facility = facility,
+				RefSuburb = suburb.Id,
+				ETA = (item.TrainDateTime.Year != 1) ? item.TrainDateTime : (DateTime?)null,
+				FlightNo = string.Format("{0}-{1}", item.TrainCarrier, item.TrainNumber),
+				SpecialInstructions = string.Empty,
+				LegNo = null,
+				SuburbDescription = suburb.Description,
+				Suburb = suburb,
+				SuburbRefState = suburb.RefState,
 			};
 
 			return bookingPoint;

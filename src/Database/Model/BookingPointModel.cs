@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using SLib.TDData.Core;
 using JalneNia.CommonClasses;
-using JalneNia.CommonClasses.Extention;
 
 namespace JalneNia.SoapAPI.LanneRia.Database.Model
 {
