@@ -103,4 +103,17 @@ CREATE PROCEDURE GSClient_S(IN P_ExternalAccountNo VARCHAR(50))
     SELECT * FROM Client WHERE ExternalAccountNo = P_ExternalAccountNo //
 CREATE PROCEDURE ClientSundry_S(IN P_ClientId BIGINT) SELECT * FROM ClientSundry WHERE RefClient = P_ClientId //
 
+-- One price for each requested vehicle type ("~3~5~") that has a rate at the port, in the order
+-- requested: base + per km x distance + per stop x stops, and the levy when it is applied.
+CREATE PROCEDURE QuotePrice_S(IN P_BookingId BIGINT, IN P_ClientId BIGINT, IN P_PortId BIGINT,
+    IN P_VehicleTypeDelimitedIds VARCHAR(1000), IN P_BookingDate DATE, IN P_BookingPointInfo VARCHAR(1000),
+    IN P_RefFacilityOfStartPoint BIGINT, IN P_NoOfStops INT, IN P_BookingStartTime DATETIME,
+    IN P_BookingEndTime DATETIME, IN P_TotalDistance INT, IN P_NoOfPax INT, IN P_IsLevyApplied BOOLEAN,
+    IN P_ASDirected BOOLEAN, IN P_UserId BIGINT)
+    SELECT RefVehicleType, BaseRate + PerKmRate * IFNULL(P_TotalDistance, 0) + StopRate * P_NoOfStops AS PriceCost,
+        IF(P_IsLevyApplied, Levy, 0) AS Levy, PriceCalculationMethod
+    FROM Rate
+    WHERE RefPort = P_PortId AND LOCATE(CONCAT('~', RefVehicleType, '~'), P_VehicleTypeDelimitedIds) > 0
+    ORDER BY LOCATE(CONCAT('~', RefVehicleType, '~'), P_VehicleTypeDelimitedIds) //
+
 DELIMITER ;
