@@ -2,6 +2,8 @@
 
 INSERT INTO Parameters (Name, Value) VALUES
     ('BOOKING.DISTANCEAPIURL', 'http://127.0.0.1:8080/distance'),
+    ('BOOKING.TollAPI', 'http://127.0.0.1:8080/toll'),
+    ('BOOKING.APIKEY', 'toll-key'),
     ('CCAPI.APIWARNINGCODES', '00~08');
 INSERT INTO `User` (Id, Login) VALUES (1, 'lanneria-api');
 
@@ -40,3 +42,4 @@ INSERT INTO BrandPort (RefBrand, RefPort, APIKey, MerchantAccount, Certificate, 
     (1, 1, 'api-key', 'merchant-account', 'certificate', 'merchant-id', 'merchant-code');
 INSERT INTO Client (Id, ExternalAccountNo, IsControlledAccount, CurrencyCode, RefBrand, RefPort) VALUES
     (1, 'ACME', 0, 'AUD', 1, 1), (2, 'CTRL', 1, 'AUD', 1, 1), (3, 'RELAX', 0, 'AUD', 1, 1);
+INSERT INTO ClientSundry (RefClient, RefSundry, AllowedSundry) VALUES (1, 5, 1), (2, 5, 1);
