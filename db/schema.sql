@@ -275,4 +275,22 @@ BEGIN
     WHERE Id = P_Result;
 END //
 
+-- Cancels the booking with that number of the client whose account number is P_ClientCode: the
+-- cancelled status, the cancel number "C" and the booking number, and who cancelled it.
+CREATE PROCEDURE GSBookingCancel_U(IN P_BookingNumber VARCHAR(16), IN P_ClientCode VARCHAR(50), IN P_Name VARCHAR(200),
+    IN P_Phone VARCHAR(50), IN P_Email VARCHAR(200), IN P_RefUser BIGINT, OUT P_ResultCancelNumber VARCHAR(20))
+BEGIN
+    DECLARE v_Id BIGINT;
+    SELECT b.Id INTO v_Id FROM Booking b JOIN Client c ON c.Id = b.RefClient
+    WHERE b.BookingNumber = P_BookingNumber AND c.ExternalAccountNo = P_ClientCode;
+    IF v_Id IS NULL THEN
+        SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'No booking with that number for this client';
+    END IF;
+    SET P_ResultCancelNumber = CONCAT('C', P_BookingNumber);
+    UPDATE Booking SET RefBookingStatus = (SELECT Id FROM BookingStatus WHERE Description = 'Cancelled'),
+        CancelNumber = P_ResultCancelNumber, CancelledBy = P_Name, CancelledByPhone = P_Phone,
+        CancelledByEmail = P_Email, RefUserCancelled = P_RefUser, CancelledOn = NOW()
+    WHERE Id = v_Id;
+END //
+
 DELIMITER ;
