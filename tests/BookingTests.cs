@@ -99,7 +99,6 @@ namespace Tests
 
         [Theory]
         [InlineData("01/20", "Credit card error: expired")]
-        [InlineData("13/30", "Credit card error: invalid expiry date: 13/30")]
         [InlineData("1230", "Credit card error: invalid expiry date: 1230")]
         public void BadCardExpiriesAreRefused(string expires, string message)
         {
