@@ -21,14 +21,19 @@ namespace Tests
         [Fact]
         public void BookSavesTheBookingWithItsPointsPassengersAndSundries()
         {
-            var reply = m_Service.Book(Booking("ACME", null, Collins, Swan, Flight("QF", "400"))).Single();
+            var request = Booking("ACME", null, Collins, Swan, Flight("QF", "400"));
+            request.LimoTaxiInformation[0].StopInfo[1].PickUpPassengers = new[] { new Passenger { Name = "Sam Lee" } };
+            request.LimoTaxiInformation[0].StopInfo[1].Luggage = 4;
+            var reply = m_Service.Book(request).Single();
 
             Assert.Null(reply.Errors);
             // Base 50 + one stop 10 + parking 10 + levy 2; the levy is stored apart.
             Assert.Equal(72m, reply.Charges.Total);
             var booking = Db.Rows(BookingSql, reply.ConfirmationNo).Single();
             Assert.Equal(new object[] { 1L, 1L, 70m, 2m, 2, 1L }, booking.Skip(1).Take(6));
-            Assert.Equal(new[] { "1 Collins Street", "2 Swan Street", "MEL" }, Db.Rows("SELECT p.AddressLine FROM BookingPoint p JOIN Booking b ON b.Id = p.RefBooking WHERE b.BookingNumber = @value ORDER BY p.Id", reply.ConfirmationNo).Select(r => r[0]));
+            var points = Db.Rows("SELECT p.AddressLine, p.SpecialInstructions FROM BookingPoint p JOIN Booking b ON b.Id = p.RefBooking WHERE b.BookingNumber = @value ORDER BY p.Id", reply.ConfirmationNo);
+            Assert.Equal(new[] { "1 Collins Street", "2 Swan Street", "MEL" }, points.Select(r => r[0]));
+            Assert.Equal("Pickup: 1 pax  Luggage: 4", ((string)points[1][1]).Trim());
             var passengers = Db.Rows("SELECT p.PassengerFirstName, p.PassengerPhoneNo, p.PassengerUnder18 FROM BookingPassenger p JOIN Booking b ON b.Id = p.RefBooking WHERE b.BookingNumber = @value ORDER BY p.Id", reply.ConfirmationNo);
             Assert.Equal(new object[] { "Ann", "0400000001", false }, passengers[0]);
             Assert.Equal(new object[] { "Tom", null, true }, passengers[1].Select(v => v is System.DBNull ? null : v));

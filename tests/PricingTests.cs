@@ -18,11 +18,11 @@ namespace Tests
         {
             var reply = m_Service.GetPricingInfo(Pricing("ACME", new[] { VehicleTypes.Sedan, VehicleTypes.SUV }, Collins, Flight("QF", "400")));
 
-            // Rate base + parking at the airport (of the first vehicle type) + levy; no airport fee
-            // for a street pickup.
+            // Rate base + the vehicle type's parking at the airport + levy; no airport fee for a
+            // street pickup.
             Assert.Equal(new[] { "Sedan", "SUV" }, reply.Select(p => p.VehicleType));
-            Assert.Equal(new[] { 62m, 83m }, reply.Select(p => p.TotalCost));
-            Assert.Equal(new[] { 10m, 10m }, reply.Select(p => p.Charges.Parking));
+            Assert.Equal(new[] { 62m, 85m }, reply.Select(p => p.TotalCost));
+            Assert.Equal(new[] { 10m, 12m }, reply.Select(p => p.Charges.Parking));
             Assert.Equal(new[] { 2m, 3m }, reply.Select(p => p.Charges.Tax));
             Assert.All(reply, p => Assert.Equal(0m, p.Charges.AirportFees));
             Assert.All(reply, p => Assert.Equal(RateType.OneWay, p.RateType));

@@ -29,11 +29,11 @@ namespace Tests
             try
             {
                 var client = (ProxyClient)domain.CreateInstanceAndUnwrap(typeof(ProxyClient).Assembly.FullName, typeof(ProxyClient).FullName);
-                Assert.Equal(new[] { 62m, 83m }, client.GetPricingInfo(url, request, false).Select(p => p.TotalCost));
+                Assert.Equal(new[] { 62m, 85m }, client.GetPricingInfo(url, request, false).Select(p => p.TotalCost));
 
                 var reply = client.GetPricingInfo(url, request, true);
                 Assert.Equal(new[] { "Sedan", "SUV" }, reply.Select(p => p.VehicleType));
-                Assert.Equal(new[] { 62m, 83m }, reply.Select(p => p.TotalCost));
+                Assert.Equal(new[] { 62m, 85m }, reply.Select(p => p.TotalCost));
             }
             finally
             {

@@ -35,7 +35,7 @@ INSERT INTO Mapping (RefMappingType, ExternalRef, InternalRef) VALUES
     (2, 'MELB CBD', 1),
     (3, 'MEL-DOM-VA', 3), (3, 'MEL-DOM', 4), (3, 'MEL-INT', 2),
     (4, '1', 1);
-INSERT INTO Supplier (RefPort, VehicleTypeDelimitedIDs) VALUES (1, '~1~2~');
+INSERT INTO Supplier (RefPort, VehicleTypeDelimitedIDs) VALUES (1, '~1~2~'), (1, '~12~14~');
 INSERT INTO Sundry (Id, Description) VALUES (5, 'Toll'), (10, 'Parking');
 INSERT INTO CreditCardType (Id, Code, Description) VALUES (1, 1, 'Visa'), (2, 2, 'MasterCard');
 INSERT INTO BrandPort (RefBrand, RefPort, APIKey, MerchantAccount, Certificate, MerchantId, MerchantCode) VALUES

@@ -367,15 +367,13 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
         public List<Supplier> GetSupplier(long? refPort, long? refVehicleType, bool isAustralia)
         {
-            // The vehicle type is matched as a substring of a "~"-delimited ID list, so "~1" also
-            // matches an entry of "~12". refVehicleType.Value throws when refVehicleType is null
-            // on this path.
+            // The vehicle type is matched as a whole "~"-delimited entry of the ID list.
+            // refVehicleType.Value throws when refVehicleType is null on this path.
             if (isAustralia)
-                return _SupplierList.Where(s => s.RefPort == refPort && !string.IsNullOrEmpty(s.VehicleTypeDelimitedIDs) && s.VehicleTypeDelimitedIDs.Contains($"~{refVehicleType.Value.ToString()}")).ToList();
+                return _SupplierList.Where(s => s.RefPort == refPort && !string.IsNullOrEmpty(s.VehicleTypeDelimitedIDs) && s.VehicleTypeDelimitedIDs.Contains($"~{refVehicleType.Value.ToString()}~")).ToList();
             // The port is ignored here, and every international supplier is considered. With a
-            // null refVehicleType the search text is just "~", which matches any non-empty list
-            // that contains a tilde.
-            return _SupplierList.Where(s => s.IsInternational && !string.IsNullOrEmpty(s.VehicleTypeDelimitedIDs) && s.VehicleTypeDelimitedIDs.Contains($"~{refVehicleType.ToString()}")).ToList();
+            // null refVehicleType the search text is "~~", which matches no list as written.
+            return _SupplierList.Where(s => s.IsInternational && !string.IsNullOrEmpty(s.VehicleTypeDelimitedIDs) && s.VehicleTypeDelimitedIDs.Contains($"~{refVehicleType.ToString()}~")).ToList();
         }
 
         #endregion Supplier

@@ -358,8 +358,8 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 		}
 
 		/// <summary>
-		/// Sums parking over every booking point using the first requested vehicle type; the
-		/// refVehicleType argument is not used. Points without a facility add zero.
+		/// Sums parking over every booking point for the given vehicle type. Points without a
+		/// facility add zero.
 		/// </summary>
 		private decimal GetFacilityParkingValue(
 			BookingModel bookingModel
@@ -370,7 +370,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 			foreach (var bp in bookingModel.BookingPointList)
 			{
 				strTotalParkingCharge += 
-					GetFacilityParkingValue(bp?.RefFacility, bookingModel.RequestedRefVehicleTypes?.First());
+					GetFacilityParkingValue(bp?.RefFacility, refVehicleType);
 			}
 
 			return strTotalParkingCharge;

@@ -547,9 +547,9 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 					instruct += string.Format("Pickup: {0} pax; ", item.PickUpPassengers.Length);
 				}
 
-				if ((item.PickUpPassengers?.Length ?? 0) > 0)
+				if (item.Luggage > 0)
 				{
-					instruct += string.Format("Luggage: {0}; ", item.PickUpPassengers.Length);
+					instruct += string.Format("Luggage: {0}; ", item.Luggage);
 				}
 
 				var stopSequence1 = stopSequence;
