@@ -21,8 +21,8 @@ namespace JalneNia.SoapAPI.LanneRia {
         private readonly Tools.Settings m_Settings = Tools.Settings.Instance;
         /// <summary>
         /// No exception reaches the caller as a SOAP fault. Any failure becomes a one-entry reply
-        /// whose Error carries the full exception message and the operator's contact phone and
-        /// e-mail.
+        /// whose Error carries the exception's own message and the operator's contact phone and
+        /// e-mail; the messages of its inner exceptions go to the log only.
         /// </summary>
         [WebMethod]
         public ProvidersPricing[] GetPricingInfo(PricingRequest pPricingRequest) {
@@ -42,7 +42,7 @@ namespace JalneNia.SoapAPI.LanneRia {
                             // only by the description.
                             ErrorCode = 0,
                             Description =
-                                $"Error={errorMessage}. There was an error quoting your booking. Please try again later or contact us on " +
+                                $"Error={e.Message}. There was an error quoting your booking. Please try again later or contact us on " +
                                 $"{m_Settings.ProviderInfoContactNumber} or {m_Settings.ProviderInfoContactEmail} get a quote for your booking."}} });
             }
             return replyProvidersPricing.ToArray();
@@ -66,7 +66,7 @@ namespace JalneNia.SoapAPI.LanneRia {
                     Errors = new Error[] { new Error() {
                             ErrorCode = 0,
                             Description =
-                            $"Error={errorMessage}. There was an error making your booking. Please try again later or contact us on " +
+                            $"Error={e.Message}. There was an error making your booking. Please try again later or contact us on " +
                             $"{m_Settings.ProviderInfoContactNumber} or {m_Settings.ProviderInfoContactEmail} get a make your booking."}} });
             }
             return replyBookingResponses.ToArray();
@@ -106,7 +106,7 @@ namespace JalneNia.SoapAPI.LanneRia {
                     Errors = new Error[] { new Error() {
                             ErrorCode = 0,
                             Description =
-                                $"Error={errorMessage}. There was an error cancelling your booking. Please contact us on " +
+                                $"Error={e.Message}. There was an error cancelling your booking. Please contact us on " +
                                 $"{m_Settings.ProviderInfoContactNumber} or {m_Settings.ProviderInfoContactEmail} immediately to cancel your booking."}} };
             }
             return reply;

@@ -186,8 +186,9 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             string errorMessage = Common.GetFullExceptionMessages(ex);
             DataProvider._Log.Error(string.Format("GetQuote Error: {0}-{1}: {2}", request.SoapRequestID,
               serviceRequest.RequestID, errorMessage));
-            // The error entry carries only the provider and request ids plus the message, with
-            // ErrorCode 1. All price fields are left at their defaults.
+            // The error entry carries only the provider and request ids plus the exception's own
+            // message, with ErrorCode 1; inner messages are only logged. All price fields are left
+            // at their defaults.
             ProvidersPricing errorPricing = new ProvidersPricing();
             errorPricing.FulfillmentProviderId = serviceRequest.FulFillmentProviderId;
             errorPricing.ProviderId = serviceRequest.FulFillmentProviderId;
