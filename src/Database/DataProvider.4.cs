@@ -128,7 +128,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
               providersPricing.FulfillmentProviderName = this.m_Settings.ProviderInfoName;
               providersPricing.ProviderType = "Limo";
               providersPricing.TotalCost = quote.PriceCost;
-              providersPricing.VehicleType = vehicle.Description;
+              providersPricing.VehicleType = vehicle?.Description;
               providersPricing.StartDateTime = bookingModel.PickupTime.Value;
               providersPricing.EndDateTime = serviceRequest.EndDateTime;
               providersPricing.RateID = null;
@@ -199,7 +199,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
               new Error()
               {
                 ErrorCode = 1,
-                Description = errorMessage
+                Description = ex.Message
               }
             };
             providersPricingList.Add(errorPricing);
