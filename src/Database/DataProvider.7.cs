@@ -284,8 +284,8 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
         /// <summary>
         /// Saves the booking's card through a stored procedure and writes back the new Id and CRN.
-        /// If no transaction is passed in, one is started here, and only that one is rolled back on
-        /// failure. The error is rethrown in every case.
+        /// If no transaction is passed in, one is started here, and only that one is committed on
+        /// success or rolled back on failure. The error is rethrown in every case.
         /// </summary>
         private void SaveCreditCard(TokenisedCard tokenisedCard, BookingModel bookingModel, ITDTransaction tdTransaction)
         {
@@ -296,8 +296,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             var creditCardType = creditCardTypes.FirstOrDefault(cc => cc.Description.Equals(tokenisedCard.Scheme, StringComparison.InvariantCultureIgnoreCase));
             bookingModel.CreditCard.RefCardType = creditCardType?.Code;
 
-            // 0 is the default user when no _UserIDToSave is set. P_RefUser below passes the field
-            // as it stands, not this value.
+            // 0 is the default user when no _UserIDToSave is set; P_RefUser below passes it.
             bookingModel.CreditCard.RefUser = 0;
             if (_UserIDToSave != null)
             {
@@ -314,7 +313,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 m_DB.AddParameter(cmd, "P_CreditCardName", DBType.VARCHAR).Value = bookingModel.CreditCard.NameOnCard;
                 m_DB.AddParameter(cmd, "P_CreditCardExpiryMonth", DBType.VARCHAR).Value = bookingModel.CreditCard.ExpiryMonth;
                 m_DB.AddParameter(cmd, "P_CreditCardExpiryYear", DBType.VARCHAR).Value = bookingModel.CreditCard.ExpiryYear;
-                m_DB.AddParameter(cmd, "P_RefUser", DBType.BIGINT).Value = this._UserIDToSave;
+                m_DB.AddParameter(cmd, "P_RefUser", DBType.BIGINT).Value = bookingModel.CreditCard.RefUser;
                 m_DB.AddParameter(cmd, "P_IsActive", DBType.BIT).Value = bookingModel.CreditCard.IsActive;
                 m_DB.AddParameter(cmd, "P_RefPassenger", DBType.BIGINT).Value = bookingModel.CreditCard.RefPassenger;
                 m_DB.AddParameter(cmd, "P_IsRegistered", DBType.BIT).Value = bookingModel.CreditCard.IsRegistered;
@@ -350,7 +349,10 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                     throw;
                 }
             }
-
+            if (tdTransaction == null)
+            {
+                tdTran.Commit();
+            }
         }
         #endregion Credit Card
     }
