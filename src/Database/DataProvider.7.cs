@@ -148,7 +148,9 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 webRequest.Proxy = null;
 
 
-                WebResponse response = webRequest.GetResponse();
+                using (WebResponse response = webRequest.GetResponse())
+                {
+                }
             }
             catch { }
 
