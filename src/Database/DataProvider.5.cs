@@ -274,9 +274,8 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 			catch (Exception dbEx)
 			{
 				DBManager.LogCommandError("GetExistingBookingDetails", dbEx, cmdBookng, _Log);
-				// Unlike the save and quote methods, this rolls back even a caller's transaction
-				// on error.
-				transaction.Rollback();
+				if (tdTransaction == null)
+					transaction.Rollback();
 				throw;
 			}
 			finally
@@ -312,7 +311,8 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 			catch (Exception dbEx)
 			{
 				DBManager.LogCommandError("GetExistingCreditCardResponse", dbEx, cmdBookng, _Log);
-				transaction.Rollback();
+				if (tdTransaction == null)
+					transaction.Rollback();
 				throw;
 			}
 			finally
@@ -348,7 +348,8 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 			catch (Exception dbEx)
 			{
 				DBManager.LogCommandError("GetFacilityParking", dbEx, cmd, _Log);
-				transaction.Rollback();
+				if (tdTransaction == null)
+					transaction.Rollback();
 				throw;
 			}
 			finally
