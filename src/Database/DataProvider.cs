@@ -38,7 +38,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         private bool? _CCAPIIsLive;
         private string[] _ApprovedCodes;
         private string _TollApiKey;
-        private int? _MinimumHourlyDuration = 120;
+        private int? _MinimumHourlyDuration;
         private TDList<VehicleType> _VehicleTypeList;
         private List<BookingStatus> _BookingStatusList;
         private List<Suburb> _SuburbList;
@@ -368,8 +368,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 try
                 {
                     // A missing or non-numeric parameter makes int.Parse throw, and the catch
-                    // returns 120. Because the field starts at 120 and is never cleared, the
-                    // parameter is not read in the code shown.
+                    // returns 120.
                     return this._MinimumHourlyDuration ?? (int)(this._MinimumHourlyDuration = int.Parse(this._ParametersList.FirstOrDefault(x => x.Name == "LANNERIA.MINIMUMHOURLYDURATION")?.Value));
                 }
                 catch
