@@ -33,8 +33,8 @@ namespace JalneNia.SoapAPI.LanneRia.Database
       if (this.m_Settings.LogPacketFlag)
         DataProvider._Log.Debug(("GetPricing Payload: " + Common.ConvertClassToJson(request)));
       else
-        DataProvider._Log.Debug(string.Format("GetPricing Request {0}: SoapRequestId: {1}", request.CorporateCode,
-          request.SoapRequestID));
+        DataProvider._Log.Debug(string.Format("GetPricing Request {0}: SoapRequestId: {1}", request?.CorporateCode,
+          request?.SoapRequestID));
       if (request == null)
         throw new Exception("Pricing request is null");
       if (request.Service == null || request.Service.Length == 0)
@@ -247,10 +247,10 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         this.DNSResolveDistanceThreadStart();
       }
       if (this.m_Settings.LogPacketFlag)
+        DataProvider._Log.Debug(("Booking Payload: " + Common.ConvertClassToJson(request)));
+      else
         DataProvider._Log.Debug(string.Format("Booking Request {0}: SoapRequestId: {1}: ", request.CorporateCode,
           request.SoapRequestID));
-      else
-        DataProvider._Log.Debug(("Booking Payload: " + Common.ConvertClassToJson(request)));
       if (request.LimoTaxiInformation == null || request.LimoTaxiInformation.Length == 0)
         throw new Exception("BookingRequest has no LimoTaxiInformation");
       // The same ownership rule applies as in GetQuote: an outer transaction is neither committed
