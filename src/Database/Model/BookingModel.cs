@@ -79,7 +79,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 
 			this.BookingDate = bookingDate;
 			this.PickupTime = pickupTime;
-			this.ClientReferenceNo = passengerList?[0]?.CostCenter;
+			this.ClientReferenceNo = passengerList?.FirstOrDefault()?.CostCenter;
 			this.ClientReferenceNo1 = corporateCode;
 			this.ContactRequester = contactRequester;
 			this.ContactRequesterPhone = contactRequesterPhone;
@@ -100,7 +100,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 
 			// A zero passenger count from the request falls back to the number of resolved
 			// passengers, so the booking never records zero pax when names were supplied.
-			this.NoOfPax = (noOfPax == 0) ? this.BookingPassengerList.Count : noOfPax;
+			this.NoOfPax = (noOfPax == 0) ? this.BookingPassengerList?.Count ?? 0 : noOfPax;
 			this.NoOfChild = noOfChildren;
 
 			// Hourly/as-directed requests are refused here, before any stop, vehicle, port or
@@ -790,7 +790,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 
 				// Multiple emails may be separated by spaces, commas or semicolons. Duplicates are
 				// removed and the rest are rejoined with commas.
-				var emails = string.IsNullOrEmpty(item.Email) ? new List<string> { "" } : item.Email.Split(new char[] { ' ', ',', ';' }).Distinct().ToList();
+				var emails = string.IsNullOrEmpty(item.Email) ? new List<string> { "" } : item.Email.Split(new char[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Distinct().ToList();
 				var email = string.Join(",", emails);
 
 				var Booker = new BookingPassenger()
