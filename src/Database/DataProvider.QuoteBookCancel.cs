@@ -31,15 +31,14 @@ namespace JalneNia.SoapAPI.LanneRia.Database
       }
       DateTime startTime = DateTime.Now;
       if (this.m_Settings.LogPacketFlag)
-        DataProvider._Log.Debug(("GetPricing Payload: " + Common.ConvertClassToJson(request)));
+        _Log.Debug("GetPricing Payload: " + Common.ConvertClassToJson(request));
       else
-        DataProvider._Log.Debug(string.Format("GetPricing Request {0}: SoapRequestId: {1}", request?.CorporateCode,
+        _Log.Debug(string.Format("GetPricing Request {0}: SoapRequestId: {1}", request?.CorporateCode,
           request?.SoapRequestID));
       if (request == null)
         throw new Exception("Pricing request is null");
       if (request.Service == null || request.Service.Length == 0)
         throw new Exception("Pricing request has no service");
-      TimeSpan timeSpan = new TimeSpan();
       // An outer transaction is reused so quoting can take part in a larger unit of work. Only a
       // transaction opened here is committed or rolled back here.
       ITDTransaction transaction = tdTransaction ?? this.m_DB.BeginTransaction(false);
@@ -49,7 +48,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         // Each service gets its own placeholder booking id, counting down from -1 (first service
         // -1, second -2, and so on). The id starts with a value and only decreases, so it is never
         // null here.
-        long? nextBookingId = new long?(-1L);
+        long? nextBookingId = -1;
         foreach (ServiceRequest serviceRequest in request.Service)
         {
           // A failure in one service is caught here and turned into an error entry. The remaining
@@ -57,31 +56,22 @@ namespace JalneNia.SoapAPI.LanneRia.Database
           try
           {
             long? bookingId = nextBookingId;
-            nextBookingId = bookingId.HasValue ? new long?(bookingId.GetValueOrDefault() - 1L) : new long?();
+            nextBookingId = bookingId - 1;
             BookingModel bookingModel = new BookingModel(bookingId, request, serviceRequest, true, transaction);
-            ILogWrapper log = DataProvider._Log;
-            string format = "{0} === GetPricing Request {1}: SoapRequestId: {2}: {3}";
-            object[] args = new object[4];
-            args[0] = DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff");
-            args[1] = request.CorporateCode;
-            args[2] = request.SoapRequestID;
-            args[3] = bookingModel.BookingPointsString;
-            string message = string.Format(format, args);
-            log.Warn(message);
+            _Log.Warn(string.Format("{0} === GetPricing Request {1}: SoapRequestId: {2}: {3}",
+              DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff"), request.CorporateCode, request.SoapRequestID,
+              bookingModel.BookingPointsString));
             List<Quote> quotes = this.GetQuoteList(request.SoapRequestID, serviceRequest.RequestID, bookingModel,
               transaction);
             // Tolls depend on the route and on the toll vehicle type. They are cached per vehicle
             // type only within this service, because the next service may have different booking
             // points.
-            Dictionary<long, Decimal> tollsByVehicleType = new Dictionary<long, Decimal>();
+            Dictionary<long, decimal> tollsByVehicleType = new Dictionary<long, decimal>();
             foreach (Quote quote in quotes)
             {
-              Decimal tolls = new Decimal();
-              Decimal airportFee = new Decimal();
+              decimal tolls = 0;
+              decimal airportFee = 0;
               long? vehicleTypeId = quote.RefVehicleType;
-              Decimal parking;
-              VehicleType vehicle;
-              bool isHourly;
               if (vehicleTypeId.HasValue)
               {
                 // A vehicle type with no toll category is priced as "taxi".
@@ -101,21 +91,14 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 }
                 // Only quotes that name a vehicle type get tolls or an airport pickup fee.
                 // Otherwise both stay zero.
-                airportFee = this.GetAirportPickupFee(bookingModel.StartPoint.RefFacility,
-                  new long?(key));
+                airportFee = this.GetAirportPickupFee(bookingModel.StartPoint.RefFacility, key);
               }
               else
-                DataProvider._Log.Debug("Vehicle type not specified");
-              parking = this.GetFacilityParkingValue(bookingModel, quote.RefVehicleType);
-              vehicle = this._VehicleTypeList.Where<VehicleType>(x =>
-                {
-                  long? id = x.Id;
-                  long? refVehicleType = quote.RefVehicleType;
-                  // Two ids match only when both are null or both hold the same value.
-                  return id.GetValueOrDefault() == refVehicleType.GetValueOrDefault() &&
-                         id.HasValue == refVehicleType.HasValue;
-                }).FirstOrDefault<VehicleType>();
-              isHourly = quote.PriceCalculationMethod.ToLower().Contains("hourly");
+                _Log.Debug("Vehicle type not specified");
+              decimal parking = this.GetFacilityParkingValue(bookingModel, quote.RefVehicleType);
+              // Two ids match only when both are null or both hold the same value.
+              VehicleType vehicle = this._VehicleTypeList.Where(x => x.Id == quote.RefVehicleType).FirstOrDefault();
+              bool isHourly = quote.PriceCalculationMethod.ToLower().Contains("hourly");
               // PriceCost is changed in place, so from here on it already includes the extras. For
               // example, base 100 + tolls 5 + parking 10 + levy 2 + airport fee 3 gives 120.
               // BasePrice, TotalCost, Charges.Base and Charges.Total all report that 120.
@@ -152,9 +135,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 // The quoted duration is the whole minutes from pickup to completion. For example,
                 // pickup at 10:00 and completion at 13:30 gives 210. Any fractional minute is
                 // dropped by the int cast.
-                DateTime completed = bookingModel.DateCompleted.Value;
-                DateTime pickup = bookingModel.PickupTime.Value;
-                hourlyDurationQuoted = (int) completed.Subtract(pickup).TotalMinutes;
+                hourlyDurationQuoted = (int)bookingModel.DateCompleted.Value.Subtract(bookingModel.PickupTime.Value).TotalMinutes;
               }
               providersPricing.HourlyDurationQuoted = hourlyDurationQuoted;
               // Falls back to 4 seats when the vehicle type has no seat capacity.
@@ -163,16 +144,16 @@ namespace JalneNia.SoapAPI.LanneRia.Database
               providersPricing.IsCustomized = false;
               providersPricing.Charges = new Charge()
               {
-                Admin = new Decimal(),
+                Admin = 0,
                 AirportFees = airportFee,
                 Base = quote.PriceCost,
-                CustomerServiceCharge = new Decimal(),
-                Discount = new Decimal(),
+                CustomerServiceCharge = 0,
+                Discount = 0,
                 Discounted = false,
-                Gratuity = new Decimal(),
+                Gratuity = 0,
                 Parking = parking,
-                LateNightHolidaySurcharge = new Decimal(),
-                STC = new Decimal(),
+                LateNightHolidaySurcharge = 0,
+                STC = 0,
                 Tax = quote.Levy,
                 Tolls = tolls,
                 Total = quote.PriceCost
@@ -184,7 +165,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
           catch (Exception ex)
           {
             string errorMessage = Common.GetFullExceptionMessages(ex);
-            DataProvider._Log.Error(string.Format("GetQuote Error: {0}-{1}: {2}", request.SoapRequestID,
+            _Log.Error(string.Format("GetQuote Error: {0}-{1}: {2}", request.SoapRequestID,
               serviceRequest.RequestID, errorMessage));
             // The error entry carries only the provider and request ids plus the exception's own
             // message, with ErrorCode 1; inner messages are only logged. All price fields are left
@@ -209,18 +190,11 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         if (tdTransaction == null)
           transaction.Commit();
         string totals = string.Join(",",
-          providersPricingList.Select<ProvidersPricing, string>(p => p.TotalCost.ToString("c")));
-        timeSpan = DateTime.Now.Subtract(startTime);
-        ILogWrapper responseLog = DataProvider._Log;
-        string responseFormat = "{0} === GetPricing Response {1}: SoapRequestId: {2}: {3}: Elapsed: {4}";
-        object[] responseArgs = new object[5];
-        responseArgs[0] = DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff");
-        responseArgs[1] = request.CorporateCode;
-        responseArgs[2] = request.SoapRequestID;
-        responseArgs[3] = totals;
-        responseArgs[4] = timeSpan.TotalSeconds;
-        string responseMessage = string.Format(responseFormat, responseArgs);
-        responseLog.Warn(responseMessage);
+          providersPricingList.Select(p => p.TotalCost.ToString("c")));
+        TimeSpan timeSpan = DateTime.Now.Subtract(startTime);
+        _Log.Warn(string.Format("{0} === GetPricing Response {1}: SoapRequestId: {2}: {3}: Elapsed: {4}",
+          DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff"), request.CorporateCode, request.SoapRequestID, totals,
+          timeSpan.TotalSeconds));
         return providersPricingList;
       }
       catch
@@ -247,9 +221,9 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         this.DNSResolveDistanceThreadStart();
       }
       if (this.m_Settings.LogPacketFlag)
-        DataProvider._Log.Debug(("Booking Payload: " + Common.ConvertClassToJson(request)));
+        _Log.Debug("Booking Payload: " + Common.ConvertClassToJson(request));
       else
-        DataProvider._Log.Debug(string.Format("Booking Request {0}: SoapRequestId: {1}: ", request.CorporateCode,
+        _Log.Debug(string.Format("Booking Request {0}: SoapRequestId: {1}: ", request.CorporateCode,
           request.SoapRequestID));
       if (request.LimoTaxiInformation == null || request.LimoTaxiInformation.Length == 0)
         throw new Exception("BookingRequest has no LimoTaxiInformation");
@@ -259,104 +233,82 @@ namespace JalneNia.SoapAPI.LanneRia.Database
       try
       {
         List<BookingResponse> bookingResponseList = new List<BookingResponse>();
-        long? nextBookingId = new long?(-1L);
+        long? nextBookingId = -1;
         foreach (LimoTaxi limoTaxi in request.LimoTaxiInformation)
         {
-          try
+          TDList<BookingModel> bookingModels = new TDList<BookingModel>();
+          long? bookingId = nextBookingId;
+          // Placeholder ids count down per item, -1, -2, and so on, so that models built in one
+          // request do not share an id.
+          nextBookingId = bookingId - 1;
+          bookingModels.Add(new BookingModel(bookingId, request, limoTaxi, false, transaction));
+          foreach (BookingModel bookingModel in bookingModels)
           {
-            TDList<BookingModel> bookingModels = new TDList<BookingModel>();
-            long? bookingId = nextBookingId;
-            // Placeholder ids count down per item, -1, -2, and so on, so that models built in one
-            // request do not share an id.
-            nextBookingId = bookingId.HasValue ? new long?(bookingId.GetValueOrDefault() - 1L) : new long?();
-            bookingModels.Add(new BookingModel(bookingId, request, limoTaxi, false, transaction));
-            foreach (BookingModel bookingModel in bookingModels)
+            _Log.Warn(string.Format("{0} === Booking Request {1}: SoapRequestId: {2}: {3}",
+              DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff"), request.CorporateCode, request.SoapRequestID,
+              bookingModel.BookingPointsString));
+            // Only the first quote is used to check the price. With no quote, nothing can be
+            // verified, so the booking is refused.
+            Quote quote = this.GetQuoteList(request.SoapRequestID, "bookrequest", bookingModel, transaction).FirstOrDefault();
+            if (quote == null)
+              throw new Exception("Unable to check pricing." + Environment.NewLine + "Please try again later!");
+            decimal tolls = 0;
+            decimal airportFee = 0;
+            if (quote.RefVehicleType.HasValue)
             {
-              ILogWrapper log = DataProvider._Log;
-              string format = "{0} === Booking Request {1}: SoapRequestId: {2}: {3}";
-              object[] args = new object[4];
-              args[0] = DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff");
-              args[1] = request.CorporateCode;
-              args[2] = request.SoapRequestID;
-              args[3] = bookingModel.BookingPointsString;
-              string message = string.Format(format, args);
-              log.Warn(message);
-              // Only the first quote is used to check the price. With no quote, nothing can be
-              // verified, so the booking is refused.
-              Quote quote = this.GetQuoteList(request.SoapRequestID, "bookrequest", bookingModel, transaction).FirstOrDefault<Quote>();
-              if (quote == null)
-                throw new Exception("Unable to check pricing." + Environment.NewLine + "Please try again later!");
-              Decimal tolls = new Decimal();
-              Decimal airportFee = new Decimal();
-              if (quote.RefVehicleType.HasValue)
-              {
-                // Here a vehicle type with no toll category is priced with an empty category, not
-                // "taxi".
-                string tollVehicleType = this._VehicleTypeList.GetById(quote.RefVehicleType)?.TollVehicleType ?? "";
-                tolls = this.GetTollCharges(bookingModel, tollVehicleType);
-                airportFee = this.GetAirportPickupFee(bookingModel.StartPoint.RefFacility,
-                  quote.RefVehicleType);
-              }
-              bookingModel.ParkingFee = new Decimal?(this.GetFacilityParkingValue(bookingModel,
-                quote.RefVehicleType));
-              bookingModel.LevyAmount = new Decimal?(quote.Levy);
-              bookingModel.PriceComputed = new Decimal?(quote.PriceCost);
-              bookingModel.AirportPickupFee = new Decimal?(airportFee);
-              bookingModel.Tolls = tolls;
-              // The sum is nullable: if any part is null, the whole result is null.
-              bookingModel.QuoteToClient = bookingModel.PriceComputed + bookingModel.Tolls + bookingModel.ParkingFee +
-                                           bookingModel.LevyAmount + bookingModel.AirportPickupFee;
-              Decimal? quoteToClient = bookingModel.QuoteToClient;
-              // A null or non-positive total reads as zero or less, so the booking is refused
-              // before anything is saved for this item.
-              if (quoteToClient.GetValueOrDefault() <= Decimal.Zero)
-                throw new Exception("Error verifying price");
-              // The booking is saved inside the shared transaction. It becomes permanent only at
-              // the commit after the loop.
-              this.SaveBookingModel(bookingModel, transaction);
-              BookingResponse bookingResponse = new BookingResponse();
-              bookingResponse.CurrencyType = bookingModel.Client.CurrencyCode;
-              bookingResponse.ConfirmationNo = bookingModel.BookingNumber;
-              bookingResponse.NoOfPassengers = limoTaxi.NoOfPassengers;
-              bookingResponse.ProviderInfo =
-                Common.BuildProviderInfo(
-                  limoTaxi.ProvidersPricing.ProviderId.ToString(), limoTaxi.OriginalBookingPlatformId,
-                  limoTaxi.ProvidersPricing.FulfillmentProviderId);
-              Charge charge = new Charge();
-              charge.Admin = new Decimal();
-              charge.AirportFees = bookingModel.AirportPickupFee.Value;
-              charge.Base = bookingModel.QuoteToClient.Value;
-              charge.CustomerServiceCharge = new Decimal();
-              charge.Discount = new Decimal();
-              charge.Discounted = false;
-              charge.Gratuity = new Decimal();
-              charge.Parking = bookingModel.ParkingFee.Value;
-              charge.LateNightHolidaySurcharge = new Decimal();
-              charge.STC = new Decimal();
-              charge.Tax = quote.Levy;
-              charge.Tolls = bookingModel.Tolls;
-              charge.Total = bookingModel.QuoteToClient.Value;
-              bookingResponse.Charges = charge;
-              bookingResponse.Errors = null;
-              bookingResponseList.Add(bookingResponse);
+              // Here a vehicle type with no toll category is priced with an empty category, not
+              // "taxi".
+              string tollVehicleType = this._VehicleTypeList.GetById(quote.RefVehicleType)?.TollVehicleType ?? "";
+              tolls = this.GetTollCharges(bookingModel, tollVehicleType);
+              airportFee = this.GetAirportPickupFee(bookingModel.StartPoint.RefFacility,
+                quote.RefVehicleType);
             }
-          }
-          catch
-          {
-            throw;
+            bookingModel.ParkingFee = this.GetFacilityParkingValue(bookingModel, quote.RefVehicleType);
+            bookingModel.LevyAmount = quote.Levy;
+            bookingModel.PriceComputed = quote.PriceCost;
+            bookingModel.AirportPickupFee = airportFee;
+            bookingModel.Tolls = tolls;
+            // The sum is nullable: if any part is null, the whole result is null.
+            bookingModel.QuoteToClient = bookingModel.PriceComputed + bookingModel.Tolls + bookingModel.ParkingFee +
+                                         bookingModel.LevyAmount + bookingModel.AirportPickupFee;
+            // A null or non-positive total reads as zero or less, so the booking is refused
+            // before anything is saved for this item.
+            if (bookingModel.QuoteToClient.GetValueOrDefault() <= 0)
+              throw new Exception("Error verifying price");
+            // The booking is saved inside the shared transaction. It becomes permanent only at
+            // the commit after the loop.
+            this.SaveBookingModel(bookingModel, transaction);
+            BookingResponse bookingResponse = new BookingResponse();
+            bookingResponse.CurrencyType = bookingModel.Client.CurrencyCode;
+            bookingResponse.ConfirmationNo = bookingModel.BookingNumber;
+            bookingResponse.NoOfPassengers = limoTaxi.NoOfPassengers;
+            bookingResponse.ProviderInfo =
+              Common.BuildProviderInfo(
+                limoTaxi.ProvidersPricing.ProviderId.ToString(), limoTaxi.OriginalBookingPlatformId,
+                limoTaxi.ProvidersPricing.FulfillmentProviderId);
+            Charge charge = new Charge();
+            charge.Admin = 0;
+            charge.AirportFees = bookingModel.AirportPickupFee.Value;
+            charge.Base = bookingModel.QuoteToClient.Value;
+            charge.CustomerServiceCharge = 0;
+            charge.Discount = 0;
+            charge.Discounted = false;
+            charge.Gratuity = 0;
+            charge.Parking = bookingModel.ParkingFee.Value;
+            charge.LateNightHolidaySurcharge = 0;
+            charge.STC = 0;
+            charge.Tax = quote.Levy;
+            charge.Tolls = bookingModel.Tolls;
+            charge.Total = bookingModel.QuoteToClient.Value;
+            bookingResponse.Charges = charge;
+            bookingResponse.Errors = null;
+            bookingResponseList.Add(bookingResponse);
           }
         }
         string confirmations = string.Join(",",
-          bookingResponseList.Select<BookingResponse, string>(p => p.ConfirmationNo));
-        ILogWrapper responseLog = DataProvider._Log;
-        string responseFormat = "{0} === Booking Response {1}: SoapRequestId: {2}: confirmation: {3}";
-        object[] responseArgs = new object[4];
-        responseArgs[0] = DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff");
-        responseArgs[1] = request.CorporateCode;
-        responseArgs[2] = request.SoapRequestID;
-        responseArgs[3] = confirmations;
-        string responseMessage = string.Format(responseFormat, responseArgs);
-        responseLog.Warn(responseMessage);
+          bookingResponseList.Select(p => p.ConfirmationNo));
+        _Log.Warn(string.Format("{0} === Booking Response {1}: SoapRequestId: {2}: confirmation: {3}",
+          DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff"), request.CorporateCode, request.SoapRequestID, confirmations));
         // Commit comes last, after the response is logged, so a failure before this point leaves
         // nothing committed.
         if (tdTransaction == null)
@@ -378,21 +330,12 @@ namespace JalneNia.SoapAPI.LanneRia.Database
     public CancelResponse CancelBooking(CancelRequest item, ITDTransaction tdTransaction = null)
     {
       if (this.m_Settings.LogPacketFlag)
-        DataProvider._Log.Debug(("Cancel Payload: " + Common.ConvertClassToJson(item)));
+        _Log.Debug("Cancel Payload: " + Common.ConvertClassToJson(item));
       else
-        DataProvider._Log.Debug(string.Format("Cancel Request {0}: SoapRequestId: {1}: {2}", item.CorporateCode,
+        _Log.Debug(string.Format("Cancel Request {0}: SoapRequestId: {1}: {2}", item.CorporateCode,
           item.SoapRequestID, item.ConfirmationNo));
-      ILogWrapper log = DataProvider._Log;
-      string format = "{0} === Cancel Request {1}: SoapRequestId: {2}: {3}";
-      object[] args = new object[4]
-      {
-        DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff"),
-        item.CorporateCode,
-        item.SoapRequestID,
-        item.ConfirmationNo
-      };
-      string message = string.Format(format, args);
-      log.Warn(message);
+      _Log.Warn(string.Format("{0} === Cancel Request {1}: SoapRequestId: {2}: {3}",
+        DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff"), item.CorporateCode, item.SoapRequestID, item.ConfirmationNo));
       // Declared outside the try so the error log and the finally block can see the command. It is
       // still null if creating the command fails.
       ITDCommand tdCommand = null;
@@ -400,12 +343,12 @@ namespace JalneNia.SoapAPI.LanneRia.Database
       try
       {
         tdCommand = this.m_DB.CreateCommand("GSBookingCancel_U", string.Empty, transaction);
-        this.m_DB.AddParameter(tdCommand, "@P_BookingNumber", DBType.VARCHAR).Value = (object) item.ConfirmationNo;
-        this.m_DB.AddParameter(tdCommand, "@P_ClientCode", DBType.VARCHAR).Value = (object) item.CorporateCode;
-        this.m_DB.AddParameter(tdCommand, "@P_Name", DBType.VARCHAR).Value = (object) item.BookerInformation.Name;
-        this.m_DB.AddParameter(tdCommand, "@P_Phone", DBType.VARCHAR).Value = (object) item.BookerInformation.Phone;
-        this.m_DB.AddParameter(tdCommand, "@P_Email", DBType.VARCHAR).Value = (object) item.BookerInformation.Email;
-        this.m_DB.AddParameter(tdCommand, "@P_RefUser", DBType.BIGINT).Value = (object) this._UserIDToSave;
+        this.m_DB.AddParameter(tdCommand, "@P_BookingNumber", DBType.VARCHAR).Value = item.ConfirmationNo;
+        this.m_DB.AddParameter(tdCommand, "@P_ClientCode", DBType.VARCHAR).Value = item.CorporateCode;
+        this.m_DB.AddParameter(tdCommand, "@P_Name", DBType.VARCHAR).Value = item.BookerInformation.Name;
+        this.m_DB.AddParameter(tdCommand, "@P_Phone", DBType.VARCHAR).Value = item.BookerInformation.Phone;
+        this.m_DB.AddParameter(tdCommand, "@P_Email", DBType.VARCHAR).Value = item.BookerInformation.Email;
+        this.m_DB.AddParameter(tdCommand, "@P_RefUser", DBType.BIGINT).Value = this._UserIDToSave;
         // The cancellation number comes back only through this output parameter, once the command
         // has run.
         IDbDataParameter resultParameter = this.m_DB.AddParameter(tdCommand, "@P_ResultCancelNumber", DBType.VARCHAR, ParameterDirection.Output);
@@ -427,23 +370,14 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         // rollback call on a committed transaction.
         if (tdTransaction == null)
           transaction.Commit();
-        ILogWrapper responseLog = DataProvider._Log;
-        string responseFormat = "{0} === Cancel Response {1}: SoapRequestId: {2}: confirmation: {3}";
-        object[] responseArgs = new object[4]
-        {
-          DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff"),
-          item.CorporateCode,
-          item.SoapRequestID,
-          cancelNumber ?? "null"
-        };
-        string responseMessage = string.Format(responseFormat, responseArgs);
-        responseLog.Warn(responseMessage);
+        _Log.Warn(string.Format("{0} === Cancel Response {1}: SoapRequestId: {2}: confirmation: {3}",
+          DateTime.Now.ToString("yy-MM-dd HH:mm:ss:fff"), item.CorporateCode, item.SoapRequestID, cancelNumber ?? "null"));
         return cancelResponse;
       }
       catch (Exception ex)
       {
         // The command may be null here if the failure happened while creating it.
-        DBManager.LogCommandError("CancelBooking", ex, tdCommand, DataProvider._Log);
+        DBManager.LogCommandError("CancelBooking", ex, tdCommand, _Log);
         if (tdTransaction == null)
           transaction.Rollback();
         throw;
