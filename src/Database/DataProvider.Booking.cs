@@ -161,7 +161,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
 		/// <summary>
 		/// Asks the database for price quotes for the requested vehicle types along the route.
-		/// Throws if the route has no start point (type 1) or no end point (type 2).
+		/// Throws if the route has no start point (Pickup) or no end point (DropOff).
 		/// </summary>
 		private List<Quote> GetQuoteList(
 			long soapRequestId
@@ -170,16 +170,16 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 			, ITDTransaction tdTransaction)
 		{
 			List<Quote> result = null;
-			var startPoint = bookingModel.BookingPointList.FirstOrDefault(bp => bp.RefBookingPointType == 1);
-			var endPoint = bookingModel.BookingPointList.FirstOrDefault(bp => bp.RefBookingPointType == 2);
+			var startPoint = bookingModel.BookingPointList.FirstOrDefault(bp => bp.RefBookingPointType == (int)BookingPointTypeEnum.Pickup);
+			var endPoint = bookingModel.BookingPointList.FirstOrDefault(bp => bp.RefBookingPointType == (int)BookingPointTypeEnum.DropOff);
 
 			if (startPoint == null) { throw new Exception($"Invalid start point)"); }
 			if (endPoint == null) { throw new Exception($"Invalid end point)"); }
 
-			// Intermediate stops (type 3) are sent in leg order between the start and the end so
+			// Intermediate stops (Stop) are sent in leg order between the start and the end so
 			// the route is priced in travel order.
 			var stopsInBetween = bookingModel.BookingPointList
-				.Where(bp => bp.RefBookingPointType == 3)
+				.Where(bp => bp.RefBookingPointType == (int)BookingPointTypeEnum.Stop)
 				.OrderBy(bp => bp.LegNo).ToList();
 
 			List<BookingPointModel> bookingPoints = new List<BookingPointModel>();
@@ -207,7 +207,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 				m_DB.AddParameter(cmdq, "P_BookingPointInfo", DBType.String).Value = bookingPointInfo;
 				m_DB.AddParameter(cmdq, "P_RefFacilityOfStartPoint", DBType.Int64).Value = bookingModel.StartPoint.RefFacility;
 				// Stops count as all points minus the start and end, so it counts every extra
-				// point, including any not of type 3.
+				// point, including any not of type Stop.
 				m_DB.AddParameter(cmdq, "P_NoOfStops", DBType.Int32).Value = bookingModel.BookingPointList.Count() - 2;
 				m_DB.AddParameter(cmdq, "P_BookingStartTime", DBType.DateTime).Value = bookingModel.PickupTime;
 				m_DB.AddParameter(cmdq, "P_BookingEndTime", DBType.DateTime).Value = bookingModel.DateCompleted;

@@ -47,9 +47,9 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         {
             try
             {
-                // Period -1 with due time 0 disables the timer until the finally block restarts
-                // it.
-                m_HereTimer?.Change(-1, 0);
+                // A due time of Timeout.Infinite disables the timer until the finally block
+                // restarts it.
+                m_HereTimer?.Change(Timeout.Infinite, 0);
                 _Log.Info("DNSResolveHereMapWorker is working.");
                 DateTime dtNow = DateTime.Now;
                 DNSResolveHereMap();
@@ -76,7 +76,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         {            
             try
             {
-                m_HereTimer?.Change(-1, 0);
+                m_HereTimer?.Change(Timeout.Infinite, 0);
                 _Log.Info("HereMapWorker is working.");
 
                 string apiUrl = TollApiUrl;

@@ -245,9 +245,9 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 // day give 9000.
                 double durationsec = (bookingTime - this.DistanceAPIInitialDate.Value).TotalSeconds;
 
-                // Only points whose RefBookingPointType is 3 are chained as legs, in list order.
+                // Only points whose RefBookingPointType is Stop are chained as legs, in list order.
                 // Each leg starts where the previous one ended.
-                foreach (BookingPointModel stop in bookingModel.BookingPointList.Where((BookingPointModel o) => o.RefBookingPointType == 3))
+                foreach (BookingPointModel stop in bookingModel.BookingPointList.Where((BookingPointModel o) => o.RefBookingPointType == (int)BookingPointTypeEnum.Stop))
                 {
                     var ad = GetAddressData(stop);
                     var km = Utils.GetTravelDistanceAndTimeInKM(DistanceApiUrl, start.AddressToString, ad.AddressToString, durationsec).Item1;

@@ -57,13 +57,13 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
         /// <summary>
         /// Network defaults are process wide and set before any outbound calls. A DNS refresh
-        /// timeout of -1 keeps cached lookups indefinitely, and the 100-Continue handshake and the
+        /// timeout of Timeout.Infinite keeps cached lookups indefinitely, and the 100-Continue handshake and the
         /// default proxy are turned off.
         /// </summary>
         public DataProvider()
         {
             // Set managed DNS flushing
-            ServicePointManager.DnsRefreshTimeout = -1;
+            ServicePointManager.DnsRefreshTimeout = Timeout.Infinite;
 
             // Disable 100-Continue responses
             ServicePointManager.Expect100Continue = false;

@@ -144,7 +144,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 
 					foreach (VehicleTypes vtype in (VehicleTypes[])Enum.GetValues(typeof(VehicleTypes)))
 					{
-						if ((vtype != VehicleTypes.All) && ((int)vtype != 0))
+						if ((vtype != VehicleTypes.All) && (vtype != VehicleTypes.None))
 						{
 							lsnew.Add(vtype);
 						}
@@ -833,7 +833,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 			refVehicleType = refVehicleType ?? -1;
 
 			// check port first
-			theSuppliers = _Dp.GetSupplier(port.Id, refVehicleType, (port.RefCountry == 1));
+			theSuppliers = _Dp.GetSupplier(port.Id, refVehicleType, (port.RefCountry == (int)CountryEnum.Australia));
 			if (theSuppliers != null && theSuppliers.Count == 1)
 			{
 				return theSuppliers.FirstOrDefault().Id;
