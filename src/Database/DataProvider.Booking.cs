@@ -255,15 +255,15 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 		/// </summary>
 		public Booking GetExistingBookingDetails(string bookingNumber, ITDTransaction tdTransaction = null)
 		{
-			ITDCommand cmdBookng = null;
+			ITDCommand cmdBooking = null;
 			ITDTransaction transaction = tdTransaction ?? m_DB.BeginTransaction();
 
 			try
 			{
-				cmdBookng = m_DB.CreateCommand("GSBooking_S", string.Empty, transaction);
-				m_DB.AddParameter(cmdBookng, "P_BookingNumber", DBType.String).Value = bookingNumber;
+				cmdBooking = m_DB.CreateCommand("GSBooking_S", string.Empty, transaction);
+				m_DB.AddParameter(cmdBooking, "P_BookingNumber", DBType.String).Value = bookingNumber;
 
-				List<Booking> result = m_DB.DbGetList<Booking>(cmdBookng);
+				List<Booking> result = m_DB.DbGetList<Booking>(cmdBooking);
 				if (tdTransaction == null)
 					transaction.Commit();
 
@@ -273,14 +273,14 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 			}
 			catch (Exception dbEx)
 			{
-				DBManager.LogCommandError("GetExistingBookingDetails", dbEx, cmdBookng, _Log);
+				DBManager.LogCommandError("GetExistingBookingDetails", dbEx, cmdBooking, _Log);
 				if (tdTransaction == null)
 					transaction.Rollback();
 				throw;
 			}
 			finally
 			{
-				if (cmdBookng != null) cmdBookng.Dispose();
+				if (cmdBooking != null) cmdBooking.Dispose();
 			}
 		}
 
@@ -293,16 +293,16 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 			if (!refBooking.HasValue)
 				return null;
 
-			ITDCommand cmdBookng = null;
+			ITDCommand cmdBooking = null;
 			ITDTransaction transaction = tdTransaction ?? m_DB.BeginTransaction();
 
 			try
 			{
-				cmdBookng = m_DB.CreateCommand("GSCreditCardResponse_S", string.Empty, transaction);
+				cmdBooking = m_DB.CreateCommand("GSCreditCardResponse_S", string.Empty, transaction);
 				// The booking id is sent as a string parameter.
-				m_DB.AddParameter(cmdBookng, "P_RefBooking", DBType.String).Value = refBooking;
+				m_DB.AddParameter(cmdBooking, "P_RefBooking", DBType.String).Value = refBooking;
 
-				List<CreditCardResponse> result = m_DB.DbGetList<CreditCardResponse>(cmdBookng);
+				List<CreditCardResponse> result = m_DB.DbGetList<CreditCardResponse>(cmdBooking);
 				if (tdTransaction == null)
 					transaction.Commit();
 
@@ -310,14 +310,14 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 			}
 			catch (Exception dbEx)
 			{
-				DBManager.LogCommandError("GetExistingCreditCardResponse", dbEx, cmdBookng, _Log);
+				DBManager.LogCommandError("GetExistingCreditCardResponse", dbEx, cmdBooking, _Log);
 				if (tdTransaction == null)
 					transaction.Rollback();
 				throw;
 			}
 			finally
 			{
-				if (cmdBookng != null) cmdBookng.Dispose();
+				if (cmdBooking != null) cmdBooking.Dispose();
 			}
 		}
 		#endregion
@@ -366,15 +366,15 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 			BookingModel bookingModel
 			, long? refVehicleType)
 		{
-			decimal strTotalParkingCharge = 0;
+			decimal totalParkingCharge = 0;
 
 			foreach (var bp in bookingModel.BookingPointList)
 			{
-				strTotalParkingCharge += 
+				totalParkingCharge += 
 					GetFacilityParkingValue(bp?.RefFacility, refVehicleType);
 			}
 
-			return strTotalParkingCharge;
+			return totalParkingCharge;
 		}
 		/// <summary>
 		/// Returns the parking charge of the first matching facility and vehicle type row, or zero

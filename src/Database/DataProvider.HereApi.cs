@@ -194,13 +194,13 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 {
                     host = host.Substring(0, index);
                 }
-                var foo = Dns.GetHostEntry(host);
+                var hostEntry = Dns.GetHostEntry(host);
 
                 TimeSpan diff = DateTime.Now.Subtract(dtNow);
                 // First() throws on an empty address list, and the catch below then logs it as an
                 // error.
                 _Log.Warn(string.Format("==== DNSResolvAddress {0} {1} {2} {3}",
-                    diff.TotalSeconds, host, foo.AddressList.First(), address));
+                    diff.TotalSeconds, host, hostEntry.AddressList.First(), address));
             }
             catch (Exception ex)
             {

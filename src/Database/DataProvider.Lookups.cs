@@ -73,17 +73,17 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         private Facility GetMappingFacility(string externalRef)
         {
             var internalRef = GetMapping(MappingType.Location, externalRef);
-            var externalFac = internalRef != null ? _FacilityList.Where(x => x.Id == internalRef).FirstOrDefault() : null;
+            var facility = internalRef != null ? _FacilityList.Where(x => x.Id == internalRef).FirstOrDefault() : null;
 
-            return externalFac;
+            return facility;
         }
 
         public Port GetMappingPort(string externalRef)
         {
             var internalRef = GetMapping(MappingType.Port, externalRef);
-            var externalFac = internalRef != null ? _PortList.Where(x => x.Id == internalRef).FirstOrDefault() : null;
+            var port = internalRef != null ? _PortList.Where(x => x.Id == internalRef).FirstOrDefault() : null;
 
-            return externalFac;
+            return port;
         }
         #endregion
 
@@ -161,15 +161,15 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         public DateTime GetSystemTimeStamp(ITDTransaction tdTransaction)
         {
             ITDCommand cmd = null;
-            ITDTransaction tdTransa = tdTransaction ?? m_DB.BeginTransaction(isReadOnly: true);
+            ITDTransaction tdTran = tdTransaction ?? m_DB.BeginTransaction(isReadOnly: true);
 
             try
             {
-                cmd = m_DB.CreateCommand("GetSystemDate", tdTransa: tdTransa);
+                cmd = m_DB.CreateCommand("GetSystemDate", tdTransa: tdTran);
                 object timeStamp = cmd.ExecuteScalar();
                 if (tdTransaction == null)
                 {
-                    tdTransa.Commit();
+                    tdTran.Commit();
                 }
                 // Converted after the commit, so a failed conversion also reaches the rollback in
                 // the catch block.
@@ -179,7 +179,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             {
                 if (tdTransaction == null)
                 {
-                    tdTransa.Rollback();
+                    tdTran.Rollback();
                 }
                 _Log.Error("GetSystemTimeStamp", ex);
                 throw;
@@ -192,7 +192,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
         public int RecalculateBookingDistanceTraveled(BookingModel bookingModel)
         {
-            var sw = DateTime.Now;
+            var startTime = DateTime.Now;
             // When DNS lookups run on a background thread, wait for it before calling the distance
             // service.
             if (m_Settings.ThreadDNSLookup)
@@ -285,13 +285,13 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             {
                 // Elapsed seconds are logged at Warn level whatever the outcome, including early
                 // returns.
-                _Log.Warn(string.Format("=== RecalculateBookingDistanceTraveled {0}", (DateTime.Now.Subtract(sw)).TotalSeconds));
+                _Log.Warn(string.Format("=== RecalculateBookingDistanceTraveled {0}", (DateTime.Now.Subtract(startTime)).TotalSeconds));
             }
         }
 
         private decimal GetTollCharges(BookingModel bookingModel, string tollVehicleType)
         {
-            var sw = DateTime.Now;
+            var startTime = DateTime.Now;
             // Waits for the background DNS lookup before the toll service is used.
             if (m_Settings.ThreadDNSLookup)
             {
@@ -312,8 +312,8 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
                 // Tolls are charged only when the client's sundry with RefSundry 5 exists and is
                 // allowed. Otherwise the method falls through and returns 0.
-                var cs = bookingModel.Client.ClientSundryList?.Find(o => o.RefSundry == 5);
-                if (cs?.AllowedSundry == true)
+                var clientSundry = bookingModel.Client.ClientSundryList?.Find(o => o.RefSundry == 5);
+                if (clientSundry?.AllowedSundry == true)
                 {
                     // Both end points need coordinates, although the toll call is built from the
                     // full point list.
@@ -326,7 +326,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                     }
 
                     // The timer is reset, so the logged time covers only the toll service call.
-                    sw = DateTime.Now;
+                    startTime = DateTime.Now;
                     decimal toll = Utils.GetTollChargeByBookingPointsV8(ToBookingPoints(bookingModel.BookingPointList), tollVehicleType, tollApiUrl, tollApiKey);
                     return toll;
                 }
@@ -338,7 +338,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             }
             finally
             {
-                _Log.Warn(string.Format("=== GetTollCharges {0}", (DateTime.Now.Subtract(sw)).TotalSeconds));
+                _Log.Warn(string.Format("=== GetTollCharges {0}", (DateTime.Now.Subtract(startTime)).TotalSeconds));
             }
             return 0;
         }
@@ -480,12 +480,12 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 return null;
             }
 
-            var ex = this.GetFacility(bookingPoint.RefFacility);
+            var facility = this.GetFacility(bookingPoint.RefFacility);
             var suburb = this.GetSuburb(bookingPoint.RefSuburb);
 
             AddressData result = new AddressData()
             {
-                AddressLine = (ex == null ? bookingPoint.AddressLine : $"{ex.Description}, {bookingPoint.AddressLine}"),
+                AddressLine = (facility == null ? bookingPoint.AddressLine : $"{facility.Description}, {bookingPoint.AddressLine}"),
                 Suburb = suburb == null ? bookingPoint.SuburbDescription : suburb?.Description,
                 PostCode = bookingPoint.SuburbPostCode
             };
@@ -618,11 +618,11 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         /// </summary>
         private long GetCCBatchId(ITDTransaction tdTransaction = null)
         {
-            ITDTransaction tdTransa = tdTransaction ?? m_DB.BeginTransaction(isReadOnly: true);
+            ITDTransaction tdTran = tdTransaction ?? m_DB.BeginTransaction(isReadOnly: true);
             long? result = 0;
             try
             {
-                m_DB.ExecuteTDCommand(m_DB.CreateCommand("GetCCBatchID", "P_Result", tdTransa), delegate (ITDCommand cmd)
+                m_DB.ExecuteTDCommand(m_DB.CreateCommand("GetCCBatchID", "P_Result", tdTran), delegate (ITDCommand cmd)
                 {
                     m_DB.AddParameter(cmd, "P_TransactionType", DBType.String).Value = "CCBI";
                     m_DB.AddParameter(cmd, "P_ColumnType", DBType.String).Value = "ID";
@@ -632,7 +632,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 });
                 if (tdTransaction == null)
                 {
-                    tdTransa.Commit();
+                    tdTran.Commit();
                 }
                 return result.GetValueOrDefault();
             }
@@ -640,7 +640,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             {
                 if (tdTransaction == null)
                 {
-                    tdTransa.Rollback();
+                    tdTran.Rollback();
                 }
                 _Log.Error("GetCCBatchId", ex);
                 throw;

@@ -31,7 +31,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         #region Passenger Save
         private List<BookingResponse> SavePassengers(BookingModel bookingModel, out long resultId, out string resultBookingPassengerList, ITDTransaction tdTransaction = null)
         {
-            ITDCommand tdCommandSaveBooking = null;
+            ITDCommand tdCommandSavePassengers = null;
             // With no caller transaction a local one is opened and committed or rolled back here;
             // with one, the caller decides.
             ITDTransaction tdTran = tdTransaction ?? m_DB.BeginTransaction();
@@ -39,20 +39,20 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
             try
             {
-                tdCommandSaveBooking = m_DB.CreateCommand("GSPassenger_IU", string.Empty, tdTran);
+                tdCommandSavePassengers = m_DB.CreateCommand("GSPassenger_IU", string.Empty, tdTran);
                 // An Id of zero or below is sent as null, which lets the procedure treat the
                 // booking as not yet saved.
-                m_DB.AddParameter(tdCommandSaveBooking, "@P_RefBooking", DBType.Long).Value = bookingModel.Id > 0 ? bookingModel.Id : null;
-                m_DB.AddParameter(tdCommandSaveBooking, "@P_RefClient", DBType.Long).Value = bookingModel.RefClient;
-                m_DB.AddParameter(tdCommandSaveBooking, "@P_RefUser", DBType.Long).Value = _UserIDToSave;
-                m_DB.AddParameter(tdCommandSaveBooking, "@P_PassengerInfoDelimited", DBType.String).Value = bookingModel.PassengerDbString;
-                var retIdParam = m_DB.AddParameter(tdCommandSaveBooking, "@P_ResultId", DBType.Long, ParameterDirection.Output);
+                m_DB.AddParameter(tdCommandSavePassengers, "@P_RefBooking", DBType.Long).Value = bookingModel.Id > 0 ? bookingModel.Id : null;
+                m_DB.AddParameter(tdCommandSavePassengers, "@P_RefClient", DBType.Long).Value = bookingModel.RefClient;
+                m_DB.AddParameter(tdCommandSavePassengers, "@P_RefUser", DBType.Long).Value = _UserIDToSave;
+                m_DB.AddParameter(tdCommandSavePassengers, "@P_PassengerInfoDelimited", DBType.String).Value = bookingModel.PassengerDbString;
+                var retIdParam = m_DB.AddParameter(tdCommandSavePassengers, "@P_ResultId", DBType.Long, ParameterDirection.Output);
                 // The passenger list output is capped at 16 characters; a longer value from the
                 // procedure is truncated.
-                var retVarcharParam = m_DB.AddParameter(tdCommandSaveBooking, "@v_ResultBookingPassengerList", DBType.String, 16, ParameterDirection.Output);
+                var retVarcharParam = m_DB.AddParameter(tdCommandSavePassengers, "@v_ResultBookingPassengerList", DBType.String, 16, ParameterDirection.Output);
 
-                var sqlExec = Common.BuildSQLExec(tdCommandSaveBooking);
-                tdCommandSaveBooking.ExecuteNonQuery();
+                var sqlExec = Common.BuildSQLExec(tdCommandSavePassengers);
+                tdCommandSavePassengers.ExecuteNonQuery();
                 // Both outputs are only valid after ExecuteNonQuery has run.
                 resultId = Convert.ToInt64(retIdParam.Value);
                 resultBookingPassengerList = Convert.ToString(retVarcharParam.Value);
@@ -66,7 +66,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             }
             catch (Exception ex)
             {
-                DBManager.LogCommandError("SavePassengers", ex, tdCommandSaveBooking, _Log);
+                DBManager.LogCommandError("SavePassengers", ex, tdCommandSavePassengers, _Log);
                 if (tdTransaction == null)
                     tdTran.Rollback();
                 // The error is logged and rethrown, so a failed save never returns partial
@@ -75,14 +75,14 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             }
             finally
             {
-                if (tdCommandSaveBooking != null)
-                    tdCommandSaveBooking.Dispose();
+                if (tdCommandSavePassengers != null)
+                    tdCommandSavePassengers.Dispose();
             }
         }
         #endregion
 
         #region Payment
-        private void ChargeAndSaveCreditCard(BookingModel bookingModel, bool takePayment, ITDTransaction tDTransaction)
+        private void ChargeAndSaveCreditCard(BookingModel bookingModel, bool takePayment, ITDTransaction tdTransaction)
         {
             // Without a card on the booking nothing is charged or saved, whatever takePayment
             // says.
@@ -92,7 +92,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             var newAmountToCharge = bookingModel.QuoteToClient ?? 0;
             // Earlier transactions for this booking are read inside the same transaction, so rows
             // written earlier in this transaction count towards the balance.
-            var creditCardResponseList = GetExistingCreditCardResponse(bookingModel.Id, tDTransaction);
+            var creditCardResponseList = GetExistingCreditCardResponse(bookingModel.Id, tdTransaction);
             if ((creditCardResponseList?.Count() ?? 0) > 0)
             {
                 // Only BookingBalanceCredit and BookingBalancePayment rows affect the balance;
@@ -180,7 +180,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
                 ccResponse.Id = null;
                 ccResponse.TransactionObjectID = bookingModel.Id;
                 ccResponse.RefCreditCardTransactionObject = CreditCardTransactionObjectEnum.BookingBalancePayment;
-                ccResponse.BatchId = GetCCBatchId(tDTransaction);
+                ccResponse.BatchId = GetCCBatchId(tdTransaction);
                 ccResponse.RefCreditCardTransactionStatus = Convert.ToInt64(CreditCardTransactionStatusEnum.Open);
                 ccResponse.CRNNumber = bookingModel.CreditCard?.CRNNumber;
                 ccResponse.PAN = tokenisedCard.PAN;
@@ -188,12 +188,12 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
             // The card is saved before the response, because the response needs the card Id
             // produced by this save.
-            SaveCreditCard(bookingModel, tokenisedCard, tDTransaction);
+            SaveCreditCard(bookingModel, tokenisedCard, tdTransaction);
             if (ccResponse != null)
             {
                 // RefCreditCard is filled in by SaveCreditCard from the procedure's output Id.
                 ccResponse.RefCreditCard = bookingModel.RefCreditCard;
-                SaveCreditCardResponse(ccResponse, tDTransaction);
+                SaveCreditCardResponse(ccResponse, tdTransaction);
             }
         }
         private void SaveCreditCard(BookingModel bookingModel, TokenisedCard tokenisedCard, ITDTransaction tdTransaction = null)

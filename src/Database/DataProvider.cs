@@ -537,13 +537,13 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             {
                 // Postcode is compared with == here, so it is case sensitive, and the state found
                 // above is not applied. A null postcode matches rows whose postcode is null.
-                List<Suburb> fiftered = this._SuburbList.Where(x => x.PostCode == postCode).ToList();
+                List<Suburb> filtered = this._SuburbList.Where(x => x.PostCode == postCode).ToList();
 
                 // Only one unambiguous hit is taken; with two or more suburbs sharing the postcode
                 // the result stays null.
-                if (fiftered.Count == 1)
+                if (filtered.Count == 1)
                 {
-                    result = fiftered.FirstOrDefault();
+                    result = filtered.FirstOrDefault();
                 }
             }
 

@@ -117,10 +117,10 @@ namespace JalneNia.SoapAPI.LanneRia.Tools {
         }
 
         public static double Finish(string text) {
-            double m_End = Environment.TickCount;
+            double end = Environment.TickCount;
             // Duration is in milliseconds from Environment.TickCount. TickCount wraps after about
             // 24.9 days, so a pair spanning the wrap gives a large negative value.
-            double duration = m_End - m_Start;
+            double duration = end - m_Start;
             return duration;
         }
 
@@ -128,8 +128,8 @@ namespace JalneNia.SoapAPI.LanneRia.Tools {
             if (log == null) {
                 return Finish(text);
             }
-            double m_End = Environment.TickCount;
-            double duration = m_End - m_Start;
+            double end = Environment.TickCount;
+            double duration = end - m_Start;
             // Logs seconds but returns milliseconds, e.g. 1500 ticks logs "1.5 s" and returns
             // 1500.
             log?.DebugFormat("{0} {1} s", text, duration / 1000.0);

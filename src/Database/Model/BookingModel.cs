@@ -42,21 +42,21 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 
 		#region Constructor
 
-		public BookingModel(long? id, PricingRequest request, ServiceRequest service, bool quoteFlag, SLib.TDData.Core.ITDTransaction tDTransaction = null)
-			: this(tDTransaction, quoteFlag, id, null, service.StartDateTime.Date, service.StartDateTime, request.CorporateCode, null, null, null, 0, null, null,
+		public BookingModel(long? id, PricingRequest request, ServiceRequest service, bool quoteFlag, SLib.TDData.Core.ITDTransaction tdTransaction = null)
+			: this(tdTransaction, quoteFlag, id, null, service.StartDateTime.Date, service.StartDateTime, request.CorporateCode, null, null, null, 0, null, null,
 					null, null, 1, 0, service.VehicleType, null, request.CorporateCode, service.LimoAsDirectedDuration, service.PickupDropoffInfo, null, null)
 		{
 		}
 
-        public BookingModel(long? id, BookingRequest request, LimoTaxi item, bool quoteFlag, SLib.TDData.Core.ITDTransaction tDTransaction)
-			: this(tDTransaction, quoteFlag, id, item.OriginalConfirmationNo, item.ProvidersPricing.StartDateTime.Date, item.ProvidersPricing.StartDateTime, request.CorporateCode,
+        public BookingModel(long? id, BookingRequest request, LimoTaxi item, bool quoteFlag, SLib.TDData.Core.ITDTransaction tdTransaction)
+			: this(tdTransaction, quoteFlag, id, item.OriginalConfirmationNo, item.ProvidersPricing.StartDateTime.Date, item.ProvidersPricing.StartDateTime, request.CorporateCode,
 					request.BookerInformation.Name, request.BookerInformation.Phone, request.BookerInformation.Email, item.NoOfLuggage, item.DispatchInstructions, item.DriverInstructions,
 					request.BillingInformation, request.PassengerInformation, item.NoOfPassengers, item.NoOfChildren, null, item.VehicleType, request.CorporateCode, item.AsDirectedDuration, null,
 					item.StopInfo, request.UserDefinedUDF)
 		{
 		}
 
-		private BookingModel(SLib.TDData.Core.ITDTransaction tDTransaction, bool quoteFlag, long? id, string bookingNumber, DateTime bookingDate, DateTime pickupTime, string corporateCode,
+		private BookingModel(SLib.TDData.Core.ITDTransaction tdTransaction, bool quoteFlag, long? id, string bookingNumber, DateTime bookingDate, DateTime pickupTime, string corporateCode,
 			string contactRequester, string contactRequesterPhone, string contactRequesterEmail, int noOfBags, string dispatchInstructions, string chauffeurInstructions, BillingInfo billingInfo,
 			Passenger[] passengerList, int noOfPax, int noOfChildren, VehicleTypes[] quoteVehicleTypes, string bookVehicleType, string clientCode, decimal asDirectedDuration,
 			Address[] addresses, Stop[] stops, UserDefined[] userDefined)
@@ -66,9 +66,9 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 			if (!string.IsNullOrEmpty(bookingNumber))
 			{
 				// Get the booking Id
-				var trule = _Dp.GetExistingBookingDetails(bookingNumber, tDTransaction);
+				var existingBooking = _Dp.GetExistingBookingDetails(bookingNumber, tdTransaction);
 
-				Id = trule?.Id ?? id;
+				Id = existingBooking?.Id ?? id;
 			}
 			else
 			{
@@ -140,17 +140,17 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 				// QUOTE
 				if (quoteVehicleTypes == null || quoteVehicleTypes.Length == 0 || quoteVehicleTypes.Contains(VehicleTypes.All))
 				{
-					var lsnew = new List<VehicleTypes>();
+					var allVehicleTypes = new List<VehicleTypes>();
 
 					foreach (VehicleTypes vtype in (VehicleTypes[])Enum.GetValues(typeof(VehicleTypes)))
 					{
 						if ((vtype != VehicleTypes.All) && (vtype != VehicleTypes.None))
 						{
-							lsnew.Add(vtype);
+							allVehicleTypes.Add(vtype);
 						}
 					}
 
-					quoteVehicleTypes = lsnew.ToArray();
+					quoteVehicleTypes = allVehicleTypes.ToArray();
 				}
 
 				foreach (var item in quoteVehicleTypes)
@@ -203,7 +203,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 
 			RefPort = Port.Id;
 
-			Client = _Dp.GetClient(this.ClientCode, tDTransaction) ?? throw new Exception(string.Format("{0}: unable to find client", this.ClientCode));
+			Client = _Dp.GetClient(this.ClientCode, tdTransaction) ?? throw new Exception(string.Format("{0}: unable to find client", this.ClientCode));
 			RefClient = Client?.Id;
 
 			// Credit Card Holder
@@ -793,7 +793,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 				var emails = string.IsNullOrEmpty(item.Email) ? new List<string> { "" } : item.Email.Split(new char[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Distinct().ToList();
 				var email = string.Join(",", emails);
 
-				var Booker = new BookingPassenger()
+				var passenger = new BookingPassenger()
 				{
 					Id = (passIndex + 1) * -1,
 					PassengerLastName = passNames.LastOrDefault() ?? string.Empty,
@@ -804,7 +804,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 					PassengerUnder18 = item.IsChild,
 				};
 
-				retList.Add(Booker);
+				retList.Add(passenger);
 
 				passIndex++;
 			}
