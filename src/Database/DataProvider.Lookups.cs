@@ -73,17 +73,13 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         private Facility GetMappingFacility(string externalRef)
         {
             var internalRef = GetMapping(MappingType.Location, externalRef);
-            var facility = internalRef != null ? _FacilityList.Where(x => x.Id == internalRef).FirstOrDefault() : null;
-
-            return facility;
+            return internalRef != null ? _FacilityList.Where(x => x.Id == internalRef).FirstOrDefault() : null;
         }
 
         public Port GetMappingPort(string externalRef)
         {
             var internalRef = GetMapping(MappingType.Port, externalRef);
-            var port = internalRef != null ? _PortList.Where(x => x.Id == internalRef).FirstOrDefault() : null;
-
-            return port;
+            return internalRef != null ? _PortList.Where(x => x.Id == internalRef).FirstOrDefault() : null;
         }
         #endregion
 
@@ -123,9 +119,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
 
         public Sundry GetSundry(long? Id)
         {
-            var sundry = _SundryList.Where(x => x.Id == Id).FirstOrDefault();
-
-            return sundry;
+            return _SundryList.Where(x => x.Id == Id).FirstOrDefault();
         }
         #endregion
 

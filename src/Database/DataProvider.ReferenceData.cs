@@ -16,8 +16,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         public Suburb GetSuburb(long? Id)
         {
             // A null Id becomes -1, so it matches a suburb only if one has Id -1.
-            var retVal = _SuburbList.Where(x => x.Id == Id.GetValueOrDefault(-1)).FirstOrDefault();
-            return retVal;
+            return _SuburbList.Where(x => x.Id == Id.GetValueOrDefault(-1)).FirstOrDefault();
         }
 
         #endregion Suburb
@@ -61,8 +60,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         {
             // A null Id matches only a state whose Id is also null, because lifted equality treats
             // two nulls as equal.
-            var retVal = _StateList.Where(x => x.Id == Id).FirstOrDefault();
-            return retVal;
+            return _StateList.Where(x => x.Id == Id).FirstOrDefault();
         }
         #endregion State
 
@@ -97,8 +95,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         }
         public Country GetCountry(long? Id)
         {
-            var retVal = _CountryList.Where(x => x.Id == Id).FirstOrDefault();
-            return retVal;
+            return _CountryList.Where(x => x.Id == Id).FirstOrDefault();
         }
         #endregion Country
 
@@ -183,8 +180,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         }
         public Facility GetFacility(long? Id)
         {
-            var retVal = _FacilityList.Where(x => x.Id == Id).FirstOrDefault();
-            return retVal;
+            return _FacilityList.Where(x => x.Id == Id).FirstOrDefault();
         }
         #endregion Facility
 
@@ -222,8 +218,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         {
             // The first row wins if more than one row has the same facility and vehicle type. Null
             // arguments match only rows whose field is also null.
-            var retVal = _FacilityParkingList.Where(x => x.RefFacility == refFacility && x.RefVehicleType == refVehicleType).FirstOrDefault();
-            return retVal;
+            return _FacilityParkingList.Where(x => x.RefFacility == refFacility && x.RefVehicleType == refVehicleType).FirstOrDefault();
         }
         #endregion FacilityParking
 
@@ -291,8 +286,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         }
         public Port GetPort(long? Id)
         {
-            var retVal = _PortList.Where(x => x.Id == Id).FirstOrDefault();
-            return retVal;
+            return _PortList.Where(x => x.Id == Id).FirstOrDefault();
         }
 
         #endregion Port
@@ -327,8 +321,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
         }
         private BrandPort GetBrandPort(long? Id)
         {
-            var retVal = _BrandPortList.Where(x => x.Id == Id).FirstOrDefault();
-            return retVal;
+            return _BrandPortList.Where(x => x.Id == Id).FirstOrDefault();
         }
 
         #endregion BrandPort

@@ -433,10 +433,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 					}
 				}
 
-				var stopSequence1 = stopSequence;
-				stopSequence--;
-
-				var bookingPoint = GetStopDetails(stopSequence1, item, bookingPointType, legNo, eta, null);
+				var bookingPoint = GetStopDetails(stopSequence--, item, bookingPointType, legNo, eta, null);
 
 				retlist.Add(bookingPoint);
 			}
@@ -552,10 +549,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database.Model
 					instruct += string.Format("Luggage: {0}; ", item.Luggage);
 				}
 
-				var stopSequence1 = stopSequence;
-				stopSequence--;
-
-				retlist.Add(GetStopDetails(stopSequence1, item.Address, bookingPointType, legNo, eta, instruct.Trim()));
+				retlist.Add(GetStopDetails(stopSequence--, item.Address, bookingPointType, legNo, eta, instruct.Trim()));
 			}
 
 			if (AsDirected)
