@@ -213,7 +213,7 @@ namespace JalneNia.SoapAPI.LanneRia.Database
             bookingModel.CreditCard.Email = tokenisedCard.CardHolderDetail?.Email;
             bookingModel.CreditCard.IsRequiredTaxInvoice = tokenisedCard.CardHolderDetail?.IsRequiredTaxInvoice ?? false;
             bookingModel.CreditCard.FrequentFlyerNumber = tokenisedCard.CardHolderDetail?.FrequentFlyerNumber;
-            bookingModel.CreditCard.RefTitle = tokenisedCard.CardHolderDetail?.RefTitle ?? null;
+            bookingModel.CreditCard.RefTitle = tokenisedCard.CardHolderDetail?.RefTitle;
             bookingModel.CreditCard.FirstName = tokenisedCard.CardHolderDetail?.FirstName ?? bookingModel.CreditCard.FirstName;
             bookingModel.CreditCard.LastName = tokenisedCard.CardHolderDetail?.LastName ?? bookingModel.CreditCard.LastName;
             bookingModel.CreditCard.RefClientAccount = bookingModel.RefClient;
